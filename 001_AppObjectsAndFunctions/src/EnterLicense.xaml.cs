@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Windows.Documents;
-using Xceed.Wpf.Toolkit;
 using System.Collections.Generic;
 
 namespace AppObjectsAndFunctions
