@@ -1265,7 +1265,7 @@ namespace KenBurnsEffect
             // Every draggable whose ObjectToStoreThirdValue equals the sender's is deleted, not
             // only the sender.
             ucDraggableForApps sourceUc = (ucDraggableForApps)source;
-            List<ucDraggableForApps> listOfUC = GetListOfUcDraggablesInThisCanvas(canvas1);
+            List<ucDraggableForApps> listOfUC = GetListOfUcDraggablesInThisCanvas(canvasTop);
             string guidOrKey = sourceUc.ObjectToStoreThirdValue.ToString();
             List<ucDraggableForApps> toDelete = new List<ucDraggableForApps>();
             foreach (ucDraggableForApps ucCurrent in listOfUC)
