@@ -122,7 +122,8 @@ namespace AppObjectsAndFunctions
                 referenceToMainWindow.MouseMovedInPictureBox(this);
             }
 
-            if (!isMoving && !isResizing)
+            // A drag holds the mouse capture until the button is released
+            if (!this.IsMouseCaptured)
             {
                 return;
             }
