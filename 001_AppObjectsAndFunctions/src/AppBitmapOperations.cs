@@ -83,10 +83,15 @@ namespace AppObjectsAndFunctions
         public BitmapImage GetBitmapImageFromBitmapSource(BitmapSource bitmapSource)
         {
             MemoryStream memoryStream = new MemoryStream();
+            SaveAsPng(bitmapSource, memoryStream);
+            return GetBitmapImageFromStream(memoryStream);
+        }
+
+        private void SaveAsPng(BitmapSource bitmapSource, Stream stream)
+        {
             PngBitmapEncoder encoder = new PngBitmapEncoder();
             encoder.Frames.Add(BitmapFrame.Create(bitmapSource));
-            encoder.Save(memoryStream);
-            return GetBitmapImageFromStream(memoryStream);
+            encoder.Save(stream);
         }
 
         private BitmapImage GetBitmapImageFromStream(MemoryStream memoryStream)
@@ -120,9 +125,7 @@ namespace AppObjectsAndFunctions
 
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                PngBitmapEncoder encoder = new PngBitmapEncoder();
-                encoder.Frames.Add(BitmapFrame.Create(bitmapSource));
-                encoder.Save(memoryStream);
+                SaveAsPng(bitmapSource, memoryStream);
                 memoryStream.Position = 0;
                 using (System.Drawing.Bitmap loaded = new System.Drawing.Bitmap(memoryStream))
                 {

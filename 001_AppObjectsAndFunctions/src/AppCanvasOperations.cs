@@ -6,7 +6,7 @@ namespace AppObjectsAndFunctions
     public class AppCanvasOperations
     {
         // In trial a control is at most this wide and high, unless it is allowed to be larger
-        public const int TRIAL_MAXIMUM_SIZE = 200;
+        private const int TRIAL_MAXIMUM_SIZE = 200;
 
         public AppCanvasOperations()
         {
@@ -22,14 +22,8 @@ namespace AppObjectsAndFunctions
 
             AppBitmapOperations bitmapOperations = new AppBitmapOperations();
             System.Drawing.Size size = bitmapOperations.GetSizeOfBitmapInsideUcDraggable(uc);
-            double width = size.Width;
-            double height = size.Height;
-
-            if (IsTrialLimited(uc))
-            {
-                width = Math.Min(width, TRIAL_MAXIMUM_SIZE);
-                height = Math.Min(height, TRIAL_MAXIMUM_SIZE);
-            }
+            double width = LimitSideForTrial(uc, size.Width);
+            double height = LimitSideForTrial(uc, size.Height);
 
             uc.Width = width;
             uc.Height = height;
@@ -40,12 +34,17 @@ namespace AppObjectsAndFunctions
             }
         }
 
-        // True while the application runs in trial and the control may not be larger than the trial size
-        public static bool IsTrialLimited(ucDraggableForApps uc)
+        // The side, cut to the trial size while the application runs in trial and the control may
+        // not be larger
+        public static double LimitSideForTrial(ucDraggableForApps uc, double side)
         {
             bool trial = AppPrimaryCurrentContext.GetInstance().PrimaryA.Equals(string.Empty) ||
                 AppCurrentContext.GetInstance().ActiveLicenseKey.Equals(string.Empty);
-            return trial && !uc.AllowSizeHigherThan200ForTrial;
+            if (trial && !uc.AllowSizeHigherThan200ForTrial)
+            {
+                return Math.Min(side, TRIAL_MAXIMUM_SIZE);
+            }
+            return side;
         }
     }
 }

@@ -50,9 +50,8 @@ namespace AppObjectsAndFunctions
         private int savedOpacity = 100;
         private double angle = 0;
 
-        // The mouse drag in progress: moving or resizing, from where
+        // The mouse drag in progress: moving (else resizing), from where
         private bool isMoving = false;
-        private bool isResizing = false;
         private Point dragStartMouse;
         private double dragStartLeft;
         private double dragStartTop;
@@ -100,7 +99,7 @@ namespace AppObjectsAndFunctions
             }
 
             bool control = Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl);
-            isResizing = control && canBeResized;
+            bool isResizing = control && canBeResized;
             isMoving = !control && canBeDragged;
             if (isMoving || isResizing)
             {
@@ -145,13 +144,8 @@ namespace AppObjectsAndFunctions
             {
                 double width = Math.Max(MINIMUM_SIZE, dragStartWidth + deltaX);
                 double height = Math.Max(MINIMUM_SIZE, dragStartHeight + deltaY);
-                if (AppCanvasOperations.IsTrialLimited(this))
-                {
-                    width = Math.Min(width, AppCanvasOperations.TRIAL_MAXIMUM_SIZE);
-                    height = Math.Min(height, AppCanvasOperations.TRIAL_MAXIMUM_SIZE);
-                }
-                this.Width = width;
-                this.Height = height;
+                this.Width = AppCanvasOperations.LimitSideForTrial(this, width);
+                this.Height = AppCanvasOperations.LimitSideForTrial(this, height);
             }
         }
 
@@ -163,7 +157,6 @@ namespace AppObjectsAndFunctions
         private void StopDragging()
         {
             isMoving = false;
-            isResizing = false;
             if (this.IsMouseCaptured)
             {
                 this.ReleaseMouseCapture();
