@@ -164,6 +164,8 @@ namespace AppObjectsAndFunctions
         public BitmapSource GetBitmapSourceBitmapFromVisual(Visual visual)
         {
             FrameworkElement element = (FrameworkElement)visual;
+            // Brings the layout up to date, so that the capture shows the changes the caller has just made
+            element.UpdateLayout();
             int width = (int)element.ActualWidth;
             int height = (int)element.ActualHeight;
             if (width <= 0 || height <= 0)
