@@ -2,6 +2,7 @@
 
 using PhotoFrameSample;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -298,6 +299,23 @@ namespace PhotoFrameSample
       }
 
         /// <summary>
+        /// Like CreateImageSource, but a file that cannot be loaded is added to failedFiles and
+        /// null is returned, so that one bad file does not stop the parallel query.
+        /// </summary>
+        ImageSource CreateImageSourceOrNull(string file, ConcurrentBag<string> failedFiles)
+        {
+            try
+            {
+                return CreateImageSource(file, true);
+            }
+            catch (Exception)
+            {
+                failedFiles.Add(file);
+                return null;
+            }
+        }
+
+        /// <summary>
         /// Load a folder with images. 
         /// The pictures are loaded in parallel and put into a random order.
         /// </summary>
@@ -323,21 +341,32 @@ namespace PhotoFrameSample
                   return;
               }
 
-              Random rand = new Random();
+              ConcurrentBag<string> failedFiles = new ConcurrentBag<string>();
 
               // Access the parallel Extensions by using AsParallel 
+              // The sort keys are made on several threads at once, so they come from Guid, which
+              // is thread-safe, and not from a shared Random.
               var files = from file in new DirectoryInfo(folder).GetFiles().AsParallel()
                           where ValidExtensions.Contains(file.Extension, StringComparer.InvariantCultureIgnoreCase)
-                          orderby rand.Next() // Importen fo Effect
-                          select CreateImageSource(file.FullName, true);
+                          orderby Guid.NewGuid() // Importen fo Effect
+                          select CreateImageSourceOrNull(file.FullName, failedFiles);
 
               //Save all files to our list
               m_images.Clear();
-              // The query runs only here, after Clear. If any file fails to load, the whole
-              // parallel query throws and the list stays empty.
-              m_images.AddRange(files);
+              // The query runs only here, after Clear. A file that fails to load is left out and
+              // reported below, as LoadFiles does.
+              m_images.AddRange(files.Where(image => image != null));
 
               sw.Stop();
+
+              if (failedFiles.Count > 0)
+              {
+                  string errors = AppDefs.NEWLINE + string.Join(AppDefs.NEWLINE, failedFiles) + AppDefs.NEWLINE;
+                  error = new AppError(AppDefs.ERROR_GUI_AT_LEAST_ONE_FILE_COULD_NOT_BE_LOADED, AppPrimaryDefs.ERROR_TYPE_WARNING,
+                      AppDefs.ERROR_GUI_AT_LEAST_ONE_FILE_COULD_NOT_BE_LOADED_DETAILS + AppDefs.NEWLINE + errors,
+                      AppDefs.ERROR_GUI_AT_LEAST_ONE_FILE_COULD_NOT_BE_LOADED_DETAILS + AppDefs.NEWLINE + errors, AppDefs.ERROR_GUI_AT_LEAST_ONE_FILE_COULD_NOT_BE_LOADED_TEXT);
+                  error.HandleError(true, false);
+              }
           }
       }
 
