@@ -9,6 +9,6 @@ namespace AppObjectsAndFunctions
         void SetLastUcClickedFromUcDraggableForApps(Object ucToSetAsLastUcClicked);
 
         // The mouse moved over this control
-        void MouseMovedInPictureBox(Object mouseMovedInThiisUcDraggableForApps);
+        void MouseMovedInPictureBox(Object mouseMovedInThisUcDraggableForApps);
     }
 }

@@ -18,23 +18,23 @@ namespace KenBurnsEffect
         /// </summary>
         public void SaveApplicationSettings()
         {
-            string strSavedPixelsInformation = string.Empty;
+            string strSavedSettingsInformation = string.Empty;
             // These keys are written as literals. A reader that looks them up through the
             // AppLocalDefs names finds them only while the spellings match exactly.
-            strSavedPixelsInformation = "SHOW_TEXTS_AT_THE_TOP=" + AppLocalCurrentContext.GetInstance().ShowTextsAtTheTop + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "SHOW_IMAGES_AT_THE_TOP=" + AppLocalCurrentContext.GetInstance().ShowInitialImagesAtTheTop + AppDefs.NEWLINE;
+            strSavedSettingsInformation = "SHOW_TEXTS_AT_THE_TOP=" + AppLocalCurrentContext.GetInstance().ShowTextsAtTheTop + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "SHOW_IMAGES_AT_THE_TOP=" + AppLocalCurrentContext.GetInstance().ShowInitialImagesAtTheTop + AppDefs.NEWLINE;
             // IMAGE_WARPER_MODE has no matching name in AppLocalDefs.
-            strSavedPixelsInformation = strSavedPixelsInformation + "IMAGE_WARPER_MODE=" + AppLocalCurrentContext.GetInstance().ImageWarperMode + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "VIGNETTE_SHAPE=" + AppLocalCurrentContext.GetInstance().VignetteShape + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "ROTATION_DEGREES=" + AppLocalCurrentContext.GetInstance().RotationDegrees + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "VIGNETTE_COVERAGE=" + AppLocalCurrentContext.GetInstance().VignetteCoverage + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "BLEND_ZONE_WIDTH=" + AppLocalCurrentContext.GetInstance().BlendZoneWidth + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "BLEND_SMOOTHNESS=" + AppLocalCurrentContext.GetInstance().BlendSmoothness + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "IMAGE_WARPER_MODE=" + AppLocalCurrentContext.GetInstance().ImageWarperMode + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "VIGNETTE_SHAPE=" + AppLocalCurrentContext.GetInstance().VignetteShape + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "ROTATION_DEGREES=" + AppLocalCurrentContext.GetInstance().RotationDegrees + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "VIGNETTE_COVERAGE=" + AppLocalCurrentContext.GetInstance().VignetteCoverage + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "BLEND_ZONE_WIDTH=" + AppLocalCurrentContext.GetInstance().BlendZoneWidth + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "BLEND_SMOOTHNESS=" + AppLocalCurrentContext.GetInstance().BlendSmoothness + AppDefs.NEWLINE;
             // The colour is stored as three separate channels. Alpha is not written, so a reload
             // can only rebuild R, G and B.
-            strSavedPixelsInformation = strSavedPixelsInformation + "VIGNETTE_COLOR_R=" + AppLocalCurrentContext.GetInstance().VignetteColor.R + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "VIGNETTE_COLOR_G=" + AppLocalCurrentContext.GetInstance().VignetteColor.G + AppDefs.NEWLINE;
-            strSavedPixelsInformation = strSavedPixelsInformation + "VIGNETTE_COLOR_B=" + AppLocalCurrentContext.GetInstance().VignetteColor.B + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "VIGNETTE_COLOR_R=" + AppLocalCurrentContext.GetInstance().VignetteColor.R + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "VIGNETTE_COLOR_G=" + AppLocalCurrentContext.GetInstance().VignetteColor.G + AppDefs.NEWLINE;
+            strSavedSettingsInformation = strSavedSettingsInformation + "VIGNETTE_COLOR_B=" + AppLocalCurrentContext.GetInstance().VignetteColor.B + AppDefs.NEWLINE;
 
             string targetDirName = AppPrimaryCurrentContext.GetInstance().WorkingFolder;
             string fileName = AppDefs.FILES_APPLICATION_SETTINGS_FILE;
@@ -42,7 +42,7 @@ namespace KenBurnsEffect
             // WorkingFolder must be set before a save.
             string filePathName = System.IO.Path.Combine(targetDirName, fileName);
             AppFileOperations appFileOperations = new AppFileOperations();
-            bool blRetVal = appFileOperations.CreateTextFile(filePathName, strSavedPixelsInformation);
+            bool blRetVal = appFileOperations.CreateTextFile(filePathName, strSavedSettingsInformation);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace KenBurnsEffect
             Close();
 
             ChildUcPhotoPhrame.IsFullScreen = false;
-            ChildUcPhotoPhrame.LoadNextImageForPhotoPhrase();
+            ChildUcPhotoPhrame.LoadNextImageForPhotoPhrame();
         }
 
         public AppObjectsAndFunctions.ucDraggableForApps DraggableForAppsContainer

@@ -356,49 +356,49 @@ namespace KenBurnsEffect
                     // The four starting images form a 2 by 2 grid. The columns are at x 10 and 620
                     // with widths 600 and 640. The rows are at 220 and 590, less the offset, and
                     // are 360 high, leaving a gap of 10 between rows and between columns.
-                    ucDraggableForApps forTest = AddNewPointWithThisSpecification(
+                    ucDraggableForApps initialImage = AddNewPointWithThisSpecification(
                     string.Empty,
                     string.Empty,
                     10,
                     220 - verticalOffsetIfNoTextsAreShown,
                     "images/water-lily-3504363_640.jpg");
 
-                    forTest.AllowSizeHigherThan200ForTrial = true;
-                    forTest.Width = 600;
-                    forTest.Height = 360;
+                    initialImage.AllowSizeHigherThan200ForTrial = true;
+                    initialImage.Width = 600;
+                    initialImage.Height = 360;
 
-                    forTest = AddNewPointWithThisSpecification(
+                    initialImage = AddNewPointWithThisSpecification(
                     string.Empty,
                     string.Empty,
                     620,
                     220 - verticalOffsetIfNoTextsAreShown,
                     "images/waters-g20f9f0a39_640.jpg");
-                    forTest.AllowSizeHigherThan200ForTrial = true;
+                    initialImage.AllowSizeHigherThan200ForTrial = true;
 
-                    forTest.Width = 640;
-                    forTest.Height = 360;
+                    initialImage.Width = 640;
+                    initialImage.Height = 360;
 
-                    forTest = AddNewPointWithThisSpecification(
+                    initialImage = AddNewPointWithThisSpecification(
                     string.Empty,
                     string.Empty,
                     10,
                     590 - verticalOffsetIfNoTextsAreShown,
                     "images/island-gc01afb8d9_640.png");
-                    forTest.AllowSizeHigherThan200ForTrial = true;
+                    initialImage.AllowSizeHigherThan200ForTrial = true;
 
-                    forTest.Width = 600;
-                    forTest.Height = 360;
+                    initialImage.Width = 600;
+                    initialImage.Height = 360;
 
-                    forTest = AddNewPointWithThisSpecification(
+                    initialImage = AddNewPointWithThisSpecification(
                     string.Empty,
                     string.Empty,
                     620,
                     590 - verticalOffsetIfNoTextsAreShown,
                     "images/tulip-634023_640.jpg");
-                    forTest.AllowSizeHigherThan200ForTrial = true;
+                    initialImage.AllowSizeHigherThan200ForTrial = true;
 
-                    forTest.Width = 640;
-                    forTest.Height = 360;
+                    initialImage.Width = 640;
+                    initialImage.Height = 360;
                 }
 
             }
@@ -723,7 +723,7 @@ namespace KenBurnsEffect
                         tmpUcPhotoFrame.WorkingMode = workingModeParam;
 
                         tmpUcPhotoFrame.ImageSources = GetListOfImageSources(lastUcClicked, workingModeParam);
-                        tmpUcPhotoFrame.LoadNextImageForPhotoPhrase();
+                        tmpUcPhotoFrame.LoadNextImageForPhotoPhrame();
                         tmpUcPhotoFrame.StartStopPhotoFrameTimer(true);
 
                         lastUcClicked.Image1.Visibility = System.Windows.Visibility.Hidden;
@@ -783,9 +783,9 @@ namespace KenBurnsEffect
                         List<ucDraggableForApps> appDraggablesInThisCanvasAlsoIfWeCameWithMouseEventAndAControl =
                             GetListOfUcDraggablesInThisCanvas(canvasTop);
 
-                        foreach (ucDraggableForApps appDState in appDraggablesInThisCanvasAlsoIfWeCameWithMouseEventAndAControl)
+                        foreach (ucDraggableForApps draggable in appDraggablesInThisCanvasAlsoIfWeCameWithMouseEventAndAControl)
                         {
-                            appDState.ShowHideBorderForImage(!appDState.IsImageBorderVisible);
+                            draggable.ShowHideBorderForImage(!draggable.IsImageBorderVisible);
                         }
                     }
                     catch
@@ -964,7 +964,7 @@ namespace KenBurnsEffect
                 ucPhotoPhrame.WorkingMode = workingModeParam;
 
                 ucPhotoPhrame.ImageSources = GetListOfImageSources(currentUcClicked, workingModeParam);
-                ucPhotoPhrame.LoadNextImageForPhotoPhrase();
+                ucPhotoPhrame.LoadNextImageForPhotoPhrame();
 
                 // ActualWidth and ActualHeight are 0 before the control's first layout pass.
                 // OnControlWasClicked sets the frame size again on the next click.
@@ -1363,13 +1363,13 @@ namespace KenBurnsEffect
             return returnList;
         }
 
-        public void MouseMovedInPictureBox(Object mouseMovedInThiisUcDraggableForApps)
+        public void MouseMovedInPictureBox(Object mouseMovedInThisUcDraggableForApps)
         {
             try
             {
                 // Hovering makes a control the selection, so keyboard shortcuts act on the control
                 // last under the mouse. An argument of another type fails the cast and is ignored.
-                lastUcClicked = (ucDraggableForApps)mouseMovedInThiisUcDraggableForApps;
+                lastUcClicked = (ucDraggableForApps)mouseMovedInThisUcDraggableForApps;
             }
             catch
             {
@@ -1392,47 +1392,47 @@ namespace KenBurnsEffect
 
                     if (AppCurrentContext.GetInstance().ShowActionLabel)
                     {
-                        Label lblCoordinatesInsideOut = new Label();
-                        lblCoordinatesInsideOut.FontWeight = FontWeights.Bold;
-                        lblCoordinatesInsideOut.FontFamily = new System.Windows.Media.FontFamily("Verdana");
-                        lblCoordinatesInsideOut.FontSize = 18;
-                        canvasTop.Children.Add(lblCoordinatesInsideOut);
+                        Label lblAction = new Label();
+                        lblAction.FontWeight = FontWeights.Bold;
+                        lblAction.FontFamily = new System.Windows.Media.FontFamily("Verdana");
+                        lblAction.FontSize = 18;
+                        canvasTop.Children.Add(lblAction);
 
-                        Canvas.SetTop(lblCoordinatesInsideOut, Canvas.GetTop(uc) - moveTop);
-                        Canvas.SetLeft(lblCoordinatesInsideOut, Canvas.GetLeft(uc));
-                        lblCoordinatesInsideOut.Content = message;
+                        Canvas.SetTop(lblAction, Canvas.GetTop(uc) - moveTop);
+                        Canvas.SetLeft(lblAction, Canvas.GetLeft(uc));
+                        lblAction.Content = message;
 
                         // One above the highest draggable or shape keeps the label in front of the
                         // images. When the canvas holds neither, GetHighestZIndex returns -100000
                         // and the label gets -99999.
-                        Canvas.SetZIndex(lblCoordinatesInsideOut, this.GetHighestZIndex(canvasTop) + 1);
+                        Canvas.SetZIndex(lblAction, this.GetHighestZIndex(canvasTop) + 1);
 
                         // The fade holds this handler for ten DoEvents waits of waitPeriod each,
                         // stepping opacity from 0.9 down to 0.45 before the label is removed. The
                         // clipboard messages pass 50 and the opacity messages pass 10, so the
                         // clipboard label stays five times longer.
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.9;
+                        lblAction.Opacity = 0.9;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.85;
+                        lblAction.Opacity = 0.85;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.8;
+                        lblAction.Opacity = 0.8;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.75;
+                        lblAction.Opacity = 0.75;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.7;
+                        lblAction.Opacity = 0.7;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.65;
+                        lblAction.Opacity = 0.65;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.6;
+                        lblAction.Opacity = 0.6;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.55;
+                        lblAction.Opacity = 0.55;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.5;
+                        lblAction.Opacity = 0.5;
                         tools.DoEvents(waitPeriod);
-                        lblCoordinatesInsideOut.Opacity = 0.45;
+                        lblAction.Opacity = 0.45;
 
-                        canvasTop.Children.Remove(lblCoordinatesInsideOut);
+                        canvasTop.Children.Remove(lblAction);
                     }
 
                     enterShowActionLabel = 1;

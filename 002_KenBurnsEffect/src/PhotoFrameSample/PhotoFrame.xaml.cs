@@ -33,7 +33,7 @@ namespace PhotoFrameSample
         AppError error;
         double scaleFromMin, scaleFromMax, scaleFromDividingFactor, scaleToMin, scaleToMax, scaleToDividingFactor;
         int moveFromMin, moveFromMax, moveMin, moveMax;
-        ucPhotoPhrame parentUcDraggableForApps;
+        ucPhotoPhrame parentUcPhotoPhrame;
 
         #endregion
 
@@ -261,14 +261,14 @@ namespace PhotoFrameSample
           }
           m_moveStoryboard.Begin(img, true);
 
-          // ParentUcDraggableForApps must be set before the first switch with images loaded, or
+          // ParentUcPhotoPhrame must be set before the first switch with images loaded, or
           // this throws. The values are formatted with the current culture.
-          parentUcDraggableForApps.lblScaleFromValue.Text = scaleFrom.ToString();
-          parentUcDraggableForApps.lblScaleToValue.Text = scaleTo.ToString();
+          parentUcPhotoPhrame.lblScaleFromValue.Text = scaleFrom.ToString();
+          parentUcPhotoPhrame.lblScaleToValue.Text = scaleTo.ToString();
           // moveFrom and moveTo are overwritten for moveX and then moveY. The labels therefore
           // show only the moveY values, because moveY comes last in the storyboard.
-          parentUcDraggableForApps.lblMoveFromValue.Text = moveFrom.ToString();
-          parentUcDraggableForApps.lblMoveToValue.Text = moveTo.ToString();
+          parentUcPhotoPhrame.lblMoveFromValue.Text = moveFrom.ToString();
+          parentUcPhotoPhrame.lblMoveToValue.Text = moveTo.ToString();
       }
 
         ImageSource CreateImageSource(string file, bool forcePreLoad)
@@ -511,10 +511,10 @@ namespace PhotoFrameSample
           set { moveMax = value; }
       }
 
-      public ucPhotoPhrame ParentUcDraggableForApps
+      public ucPhotoPhrame ParentUcPhotoPhrame
       {
-          get { return parentUcDraggableForApps; }
-          set { parentUcDraggableForApps = value; }
+          get { return parentUcPhotoPhrame; }
+          set { parentUcPhotoPhrame = value; }
       }
 
       #endregion

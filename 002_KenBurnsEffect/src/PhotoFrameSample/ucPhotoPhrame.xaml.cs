@@ -33,7 +33,7 @@ namespace PhotoFrameSample
         public ucPhotoPhrame()
         {
             this.InitializeComponent();
-            c_photoFrame.ParentUcDraggableForApps = this; 
+            c_photoFrame.ParentUcPhotoPhrame = this; 
             workingMode = AppLocalDefs.PHOTO_PHRAME_WORKING_MODE.FOLDER;
  
             if (DesignerProperties.GetIsInDesignMode(this))
@@ -171,7 +171,7 @@ namespace PhotoFrameSample
             }
         }
 
-        public void LoadNextImageForPhotoPhrase()
+        public void LoadNextImageForPhotoPhrame()
         {
             c_photoFrame.LoadNextImage();
         }
