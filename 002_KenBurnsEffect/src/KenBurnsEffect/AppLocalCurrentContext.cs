@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Media;
 
 namespace KenBurnsEffect
@@ -47,7 +46,7 @@ namespace KenBurnsEffect
             this.blendSmoothness = 40;
             // Alpha 255 makes the colour opaque, and R 0, G 0, B 255 give pure blue. The separate
             // vignetteColorR/G/B fields are not set here and stay 0.
-            this.vignetteColor = Color.FromArgb(Convert.ToByte(255), Convert.ToByte(0), Convert.ToByte(0), Convert.ToByte(255));
+            this.vignetteColor = Color.FromArgb(255, 0, 0, 255);
         }
 
         #region Getters and Setters for the properties of this class

@@ -65,7 +65,7 @@ namespace KenBurnsEffect
                     rdoVignetteShapeRectangle.IsChecked = true;
                 }
 
-                sliderRotationDegrees.Value = (int)parentForm.RotationDegrees;
+                sliderRotationDegrees.Value = parentForm.RotationDegrees;
 
                 btnVignetteColor.Background = new SolidColorBrush(parentForm.VignetteColor);
                 lblVignetteColorValue.Content = "R:" + parentForm.VignetteColor.R + " G:" + parentForm.VignetteColor.G + " B:" + parentForm.VignetteColor.B;
@@ -152,8 +152,8 @@ namespace KenBurnsEffect
             chkShowInitialImages.IsChecked = true;
             chkShowLabelsAtTheTop.IsChecked = true;
             rdoVignetteShapeEllipse.IsChecked = true;
-            sliderRotationDegrees.Value = (int)45;
-            btnVignetteColor.Background = new SolidColorBrush(Color.FromArgb(Convert.ToByte(255), Convert.ToByte(20), Convert.ToByte(20), Convert.ToByte(240)));
+            sliderRotationDegrees.Value = 45;
+            btnVignetteColor.Background = new SolidColorBrush(Color.FromArgb(255, 20, 20, 240));
             lblVignetteColorValue.Content = "R:20 G:20 B:240";
         }
 

@@ -433,7 +433,7 @@ namespace KenBurnsEffect
             // the button does nothing.
             if (AppPrimaryDefs.APPLICATION_NAME.Equals("Ken Burns Effect"))
             {
-                EnterLicense enterLicense = (EnterLicense)new EnterLicense(this);
+                EnterLicense enterLicense = new EnterLicense(this);
 
                 enterLicense.ParentWindow = this;
                 enterLicense.Owner = this;
@@ -991,14 +991,14 @@ namespace KenBurnsEffect
             {
                 if (currentUcClickedParam != null)
                 {
-                    imageSources.Add((ImageSource)currentUcClickedParam.Image1.Source.Clone());
+                    imageSources.Add(currentUcClickedParam.Image1.Source.Clone());
                 }
             }
             else if (workingModeParam == AppLocalDefs.PHOTO_PHRAME_WORKING_MODE.THIS_IMAGE_ONLY)
             {
                 if (currentUcClickedParam != null)
                 {
-                    imageSources.Add((ImageSource)currentUcClickedParam.Image1.Source.Clone());
+                    imageSources.Add(currentUcClickedParam.Image1.Source.Clone());
                 }
             }
             else if (workingModeParam == AppLocalDefs.PHOTO_PHRAME_WORKING_MODE.IMAGES_ON_CANVAS)
@@ -1013,7 +1013,7 @@ namespace KenBurnsEffect
 
                         if(!tmpUC.IsCopyControl && tmpUC.Image1 != null && tmpUC.Image1.Source != null)
                         {
-                            imageSources.Add((ImageSource)tmpUC.Image1.Source.Clone());
+                            imageSources.Add(tmpUC.Image1.Source.Clone());
                         }
                     }
                 }
@@ -1134,8 +1134,8 @@ namespace KenBurnsEffect
                                     size.Height = 30;
                                 }
 
-                                uc.Width = (double)size.Width;
-                                uc.Height = (double)size.Height;
+                                uc.Width = size.Width;
+                                uc.Height = size.Height;
                             }
                             catch (Exception)
                             {
